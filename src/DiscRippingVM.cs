@@ -26,7 +26,10 @@ namespace Evvinor.Plugin.DiscRipping
         AlbumInfo _albumInfo;
         volatile bool _isCancelRipping;
 
-        public DiscRippingVM(DiscRipping plugin, DiscRippingView view)
+        /// <summary>
+        /// The page works through bindings alone and keeps nothing of its view.
+        /// </summary>
+        public DiscRippingVM(DiscRipping plugin, object view)
         {
             this.plugin = plugin;
         }
