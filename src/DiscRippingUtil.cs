@@ -92,7 +92,7 @@ namespace Evvinor.Plugin.DiscRipping
             // and below 10000 KB (about 9.8 MB) ripping is refused.
             long freeSpace = dInfo.AvailableFreeSpace / 1024;
 
-            if ((int)freeSpace < 10000) 
+            if (freeSpace < 10000) 
             {
                 return false;
             }

@@ -1071,7 +1071,7 @@ namespace Evvinor.Plugin.DiscRipping
             {
                 if (_chbListItemCheckUnCheckCommand == null)
                 {
-                    _chbListItemCheckUnCheckCommand = new RelayCommand(param => ChbListItemCheckUnCheckCommand_execute(), param => { return true; });
+                    _chbListItemCheckUnCheckCommand = new RelayCommand(param => ChbListItemCheckUnCheckCommand_execute(param as FileNameTypeItem), param => { return true; });
                 }
 
                 return _chbListItemCheckUnCheckCommand;
@@ -1079,15 +1079,16 @@ namespace Evvinor.Plugin.DiscRipping
         }
         /// <summary>
         /// Runs after a part's checkbox changes. If nothing is left checked, it warns and re-checks
-        /// the selected row, keeping at least one part in the file name.
+        /// the selected row, or with no row selected the part just unchecked, keeping at least one
+        /// part in the file name.
         /// </summary>
-        public void ChbListItemCheckUnCheckCommand_execute()
+        public void ChbListItemCheckUnCheckCommand_execute(FileNameTypeItem item)
         {
             // 체크된 항목 없을 경우 메시지 창 띄우기
             if (!IsExistCheckedItem())
             {
                 EvvinorMessageBox.Show(Res.MSG_ErrorNonSelected, Res.MNU_Notify);
-                CurrentFileNameItem.IsChecked = true;
+                (CurrentFileNameItem ?? item).IsChecked = true;
             }
 
             OnPropertyChanged("PreviewFileName");
