@@ -21,8 +21,6 @@ using Evvinor.UI.Dialogs;
 
 namespace Evvinor.Plugin.DiscRipping
 {
-    #region NOT_REVIEWED
-
     /// <summary>
     /// Both constructors set plugin and MainViewModel before Init runs. Init needs both: the folder
     /// setters read the host's default audio folder, and the optional file-name parts depend on the
@@ -1096,5 +1094,4 @@ namespace Evvinor.Plugin.DiscRipping
 
         #endregion
     }
-#endregion //NOT_REVIEWED
 }
