@@ -451,18 +451,18 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         DelimiterItem GetDelimiterItem(Delimiter delimiter)
         {
-            DelimiterItem DelimiterItem = DelimiterList[0];
+            DelimiterItem found = DelimiterList[0];
 
             foreach (DelimiterItem item in DelimiterList)
             {
                 if (item.Type == delimiter)
                 {
-                    DelimiterItem = item;
+                    found = item;
                     break;
                 }
             }
 
-            return DelimiterItem;
+            return found;
         }
 
         /// <summary>
@@ -470,19 +470,19 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         RippingTypeItem GetRippingTypeItem(MusicType type, MusicQuality quality)
         {
-            RippingTypeItem RippingTypeItem = RippingTypeList[0];
+            RippingTypeItem found = RippingTypeList[0];
 
             foreach (RippingTypeItem item in RippingTypeList)
             {
                 if (item.Type == type && item.Quality == quality)
                 {
-                    RippingTypeItem = item;
+                    found = item;
                     break;
                 }
             }
 
 
-            return RippingTypeItem;
+            return found;
         }
 
         /// <summary>
@@ -491,16 +491,16 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         FileNameTypeItem GetFileNameTypeItem(FileNameType type)
         {
-            FileNameTypeItem lib = null;
+            FileNameTypeItem found = null;
             foreach (FileNameTypeItem item in FileNameTypeList)
             {
                 if (item.Type == type)
                 {
-                    lib = item;
+                    found = item;
                     break;
                 }
             }
-            return lib;
+            return found;
         }
 
         /// <summary>
@@ -509,11 +509,11 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         void SetFileNameTypeItem(FileNameType type, String value)
         {
-            FileNameTypeItem lib = GetFileNameTypeItem(type);
-            if (lib != null && !string.IsNullOrEmpty(value))
+            FileNameTypeItem part = GetFileNameTypeItem(type);
+            if (part != null && !string.IsNullOrEmpty(value))
             {
-                lib.IsChecked = FileNameTypeItem.ValueOfBool(value);
-                lib.Index = FileNameTypeItem.ValueOfIndex(value);
+                part.IsChecked = FileNameTypeItem.ValueOfBool(value);
+                part.Index = FileNameTypeItem.ValueOfIndex(value);
             }
         }
 
@@ -526,53 +526,53 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         public string FormatRippingName(RippingItem item)
         {
-            String lib = String.Empty;
+            String name = String.Empty;
             foreach (FileNameTypeItem typeItem in FileNameTypeList)
             {
                 // The album artist comes from _albumInfo, not from the track, so with the first
                 // constructor this part never appears.
                 if (typeItem.Type == FileNameType.AlbumArtist && typeItem.IsChecked && _albumInfo != null && !String.IsNullOrEmpty(_albumInfo.Artist.ToString()))
                 {
-                    lib += MakeString(lib, _albumInfo.Artist.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, _albumInfo.Artist.ToString(), CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.TrackArtist && typeItem.IsChecked && !String.IsNullOrEmpty(item.Artist))
                 {
-                    lib += MakeString(lib, item.Artist.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.Artist.ToString(), CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.TrackNo && typeItem.IsChecked)
                 {
-                    lib += MakeString(lib, item.TrackNumber.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.TrackNumber.ToString(), CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.AlbumTitle && typeItem.IsChecked && !String.IsNullOrEmpty(item.AlbumTitle))
                 {
-                    lib += MakeString(lib, item.AlbumTitle.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.AlbumTitle.ToString(), CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.Title && typeItem.IsChecked && !String.IsNullOrEmpty(item.Title))
                 {
-                    lib += MakeString(lib, item.Title.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.Title.ToString(), CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.Genre && typeItem.IsChecked && !String.IsNullOrEmpty(item.Genre))
                 {
-                    lib += MakeString(lib, item.Genre.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.Genre.ToString(), CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.Bitrate && typeItem.IsChecked)
                 {
                     // The bitrate text follows the selected output format, not anything in the
                     // track.
-                    lib += MakeString(lib, GetBitrateText(CurrentRippingTypeItem.Quality, CurrentRippingTypeItem.Type), CurrentDelimiterItem.Value);
+                    name += MakeString(name, GetBitrateText(CurrentRippingTypeItem.Quality, CurrentRippingTypeItem.Type), CurrentDelimiterItem.Value);
                 }
             }
             // The extension is added without a delimiter, and it is added even when no part
             // produced text.
-            lib += GetAudioFormat(CurrentRippingTypeItem.Type);
+            name += GetAudioFormat(CurrentRippingTypeItem.Type);
 
-            return lib;
+            return name;
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         public string GetBitrateText(MusicQuality quality, MusicType type)
         {
-            String lib = string.Empty;
+            String bitrate = string.Empty;
             if (type == MusicType.WAV)
             {
                 return "1411.2K";
@@ -590,14 +590,14 @@ namespace Evvinor.Plugin.DiscRipping
 
             switch (quality)
             {
-                case MusicQuality.LOW: lib = "128K"; break;
-                case MusicQuality.NORMAL: lib = "192K"; break;
-                case MusicQuality.HIGH1: lib = "256K"; break;
-                case MusicQuality.HIGH2: lib = "320K"; break;
+                case MusicQuality.LOW: bitrate = "128K"; break;
+                case MusicQuality.NORMAL: bitrate = "192K"; break;
+                case MusicQuality.HIGH1: bitrate = "256K"; break;
+                case MusicQuality.HIGH2: bitrate = "320K"; break;
                 default: break;
             }
 
-            return lib;
+            return bitrate;
         }
 
         /// <summary>
@@ -605,20 +605,20 @@ namespace Evvinor.Plugin.DiscRipping
         /// </summary>
         public string GetAudioFormat(MusicType type)
         {
-            String lib = string.Empty;
+            String extension = string.Empty;
 
             switch (type)
             {
-                case MusicType.MP3: lib = ".mp3"; break;
-                case MusicType.AAC: lib = ".aac"; break;
-                case MusicType.OGG: lib = ".ogg"; break;
-                case MusicType.WAV: lib = ".wav"; break;
-                case MusicType.WMA: lib = ".wma"; break;
-                case MusicType.MP3HD: lib = ".mp3"; break;
+                case MusicType.MP3: extension = ".mp3"; break;
+                case MusicType.AAC: extension = ".aac"; break;
+                case MusicType.OGG: extension = ".ogg"; break;
+                case MusicType.WAV: extension = ".wav"; break;
+                case MusicType.WMA: extension = ".wma"; break;
+                case MusicType.MP3HD: extension = ".mp3"; break;
                 default: break;
             }
 
-            return lib;
+            return extension;
         }
 
         /// <summary>
@@ -641,9 +641,9 @@ namespace Evvinor.Plugin.DiscRipping
         {
             int count = 0;
 
-            foreach (FileNameTypeItem lib in FileNameTypeList)
+            foreach (FileNameTypeItem item in FileNameTypeList)
             {
-                if (lib.IsChecked)
+                if (item.IsChecked)
                 {
                     count++;
                 }
@@ -662,9 +662,9 @@ namespace Evvinor.Plugin.DiscRipping
             {
                 return false;
             }
-            foreach (FileNameTypeItem lib in FileNameTypeList)
+            foreach (FileNameTypeItem item in FileNameTypeList)
             {
-                if (lib.IsChecked == true)
+                if (item.IsChecked == true)
                     return true;
             }
 
