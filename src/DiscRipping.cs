@@ -104,8 +104,7 @@ namespace Evvinor.Plugin.DiscRipping
         {
             // MemberwiseClone is shallow, so the copy shares the same view, view model and
             // playlist collection.
-            object obj = base.MemberwiseClone() as DiscRipping;
-            return obj;
+            return base.MemberwiseClone();
         }
 		
 		public override void LoadPlugin ()
@@ -208,9 +207,9 @@ namespace Evvinor.Plugin.DiscRipping
 				// column width 저장
 				if (DiscRippingView.view != null) {
 					foreach (var item in DiscRippingView.view.Columns) {
-						if ((item as GridViewColumn).Header != null) {
-							Settings.Default.RipColumnHeader.Add(((DiscRippingView)this.MainView).GetResourceName((item as GridViewColumn).Header.ToString()));
-							Settings.Default.RipColumnHeaderSize.Add ((item as GridViewColumn).Width);
+						if (item.Header != null) {
+							Settings.Default.RipColumnHeader.Add(((DiscRippingView)this.MainView).GetResourceName(item.Header.ToString()));
+							Settings.Default.RipColumnHeaderSize.Add (item.Width);
 						}
 					}
 				}

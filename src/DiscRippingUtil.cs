@@ -297,7 +297,7 @@ namespace Evvinor.Plugin.DiscRipping
         {            
 			// Uses the same units and strict thresholds as the dialog's size text: 2097152 bytes
 			// gives "2 MB", and 1024 gives "1024 B".
-			float ff = float.Parse(fileSize.ToString());
+			float ff = fileSize;
 			float block = 1024 * 1024;
 			float block2 = 1024;
 			float kb = ff / block2;

@@ -538,7 +538,7 @@ namespace Evvinor.Plugin.DiscRipping
 
                 if (typeItem.Type == FileNameType.TrackArtist && typeItem.IsChecked && !String.IsNullOrEmpty(item.Artist))
                 {
-                    name += MakeString(name, item.Artist.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.Artist, CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.TrackNo && typeItem.IsChecked)
@@ -548,17 +548,17 @@ namespace Evvinor.Plugin.DiscRipping
 
                 if (typeItem.Type == FileNameType.AlbumTitle && typeItem.IsChecked && !String.IsNullOrEmpty(item.AlbumTitle))
                 {
-                    name += MakeString(name, item.AlbumTitle.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.AlbumTitle, CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.Title && typeItem.IsChecked && !String.IsNullOrEmpty(item.Title))
                 {
-                    name += MakeString(name, item.Title.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.Title, CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.Genre && typeItem.IsChecked && !String.IsNullOrEmpty(item.Genre))
                 {
-                    name += MakeString(name, item.Genre.ToString(), CurrentDelimiterItem.Value);
+                    name += MakeString(name, item.Genre, CurrentDelimiterItem.Value);
                 }
 
                 if (typeItem.Type == FileNameType.Bitrate && typeItem.IsChecked)
