@@ -33,22 +33,22 @@ namespace Evvinor.Plugin.DiscRipping
             }
             if (pSeconds < 3600L)
             {
-                long _minutes = pSeconds / 60L;
-                long _seconds = pSeconds - _minutes * 60L;
-                return string.Format(" {0:00}:{1:00} ", _minutes, _seconds);
+                long minutes = pSeconds / 60L;
+                long seconds = pSeconds - minutes * 60L;
+                return string.Format(" {0:00}:{1:00} ", minutes, seconds);
             }
             // From one hour up, hours, minutes and seconds are peeled off in turn: 3725 gives
             // hours 1, minutes (3725-3600)/60 = 2 and seconds 3725-3720 = 5, so the result is "
             // 01:02:05 ".
-            long num3 = 0L;
-            long _hours = pSeconds / 60L / 60L;
-            num3 += _hours * 60L * 60L;
+            long peeledSeconds = 0L;
+            long hours = pSeconds / 60L / 60L;
+            peeledSeconds += hours * 60L * 60L;
 
-            long min = (pSeconds - num3) / 60L;
-            num3 += min * 60L;
+            long min = (pSeconds - peeledSeconds) / 60L;
+            peeledSeconds += min * 60L;
 
-            long sec = pSeconds - num3;
-            return string.Format(" {0:00}:{1:00}:{2:00} ", _hours, min, sec);
+            long sec = pSeconds - peeledSeconds;
+            return string.Format(" {0:00}:{1:00}:{2:00} ", hours, min, sec);
         }
 
         public static bool IsCreateDirectory(string path)
